@@ -2,6 +2,8 @@ using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
+[UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+public delegate void SFXEOFCallbackDelegate();
 
 public class LibWrap
 {

@@ -5,24 +5,15 @@ using System.Threading;
 using System.Diagnostics;
 using ZalriDor.Security.Client;
 using ZalriDor.Security.Client.Helpers;
-using Core;
-using Core.Win32;
-using Core.Win32.UnManaged.Delegates;
-using Core.Win32.UnManaged.Enums;
-using Core.Win32.UnManaged.Structs;
-using Core.Util;
-using Core.Win32.UnManaged;
 using System.Drawing;
 using System.Reflection;
 using System.Resources;
-using SBS;
-using System.Speech.AudioFormat;
-using System.Speech.Synthesis;
 using Microsoft.Win32;
-using AssemblyBootstrap;
 
 namespace ZalriDor.TextToVoipStandalone
 {
+    using Security = ZalriDor.Security.Client.Security;
+
     public class AppHelpers
     {
         public const int PRODUCTID = 13057;

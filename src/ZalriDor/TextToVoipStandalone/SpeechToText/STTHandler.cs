@@ -5,7 +5,6 @@ using System.Text;
 using System.IO;
 using System.Speech.Recognition;
 using System.Reflection;
-using AssemblyBootstrap;
 
 
 namespace ZalriDor.TextToVoipStandalone.SpeechToText {
@@ -14,6 +13,7 @@ namespace ZalriDor.TextToVoipStandalone.SpeechToText {
 		const string m_GrammarFileName = "STTGrammarEN.txt";
 
         SpeechRecognitionEngine m_SpeechRecognizer;
+        bool m_Recognizing;
 
         private static STTHandler _Instance;
         static STTHandler() {
@@ -24,6 +24,10 @@ namespace ZalriDor.TextToVoipStandalone.SpeechToText {
         
         
         private STTHandler(){
+            m_SpeechRecognizer = new SpeechRecognitionEngine();
+            m_SpeechRecognizer.SpeechDetected += m_SpeechRecognizer_SpeechDetected;
+            m_SpeechRecognizer.SpeechRecognized += m_SpeechRecognizer_SpeechRecognized;
+            m_SpeechRecognizer.SetInputToDefaultAudioDevice();
         }
 
         public static STTHandler Instance {
@@ -106,6 +110,10 @@ namespace ZalriDor.TextToVoipStandalone.SpeechToText {
 			Grammar grammar = new Grammar(gb);
 
             m_SpeechRecognizer.LoadGrammar(grammar);
+            if (!m_Recognizing) {
+                m_SpeechRecognizer.RecognizeAsync(RecognizeMode.Multiple);
+                m_Recognizing = true;
+            }
 
 
         }

@@ -1,0 +1,7 @@
+namespace ZalriDor.TextToVoipStandalone.Pronunciation
+{
+    public enum PronunciationMode
+    {
+        None
+    }
+}
