@@ -1,7 +1,6 @@
 // Stand-in for System.Speech's recognizer, which is Windows-only. Its default audio device is the
 // process's standard input, one utterance a line; a line is recognized when a loaded grammar's
 // choices hold it.
-using System;
 using System.Collections.Generic;
 using System.Threading;
 
@@ -9,7 +8,6 @@ namespace System.Speech.Recognition
 {
     public enum RecognizeMode
     {
-        Single,
         Multiple
     }
 
@@ -86,12 +84,12 @@ namespace System.Speech.Recognition
             if (!m_DefaultAudioDevice || m_Thread != null) {
                 throw new InvalidOperationException("Recognition cannot start now.");
             }
-            m_Thread = new Thread(() => Listen(mode));
+            m_Thread = new Thread(Listen);
             m_Thread.IsBackground = true;
             m_Thread.Start();
         }
 
-        private void Listen(RecognizeMode mode)
+        private void Listen()
         {
             string line;
             while ((line = Console.In.ReadLine()) != null) {
@@ -100,12 +98,8 @@ namespace System.Speech.Recognition
                 }
                 if (Holds(line) && SpeechRecognized != null) {
                     SpeechRecognized(this, new SpeechRecognizedEventArgs { Result = new RecognitionResult { Text = line } });
-                    if (mode == RecognizeMode.Single) {
-                        break;
-                    }
                 }
             }
-            m_Thread = null;
         }
 
         private bool Holds(string line)

@@ -35,6 +35,8 @@ namespace ZalriDor.TextToVoipStandalone.Tests
             }
             Assert.Equal("banana", rows);
             Assert.False(LibWrap.IsRunning());
+            // Recognition is already running, so a second Load only loads the vocabulary again.
+            STTHandler.Instance.Load();
         }
 
         [Fact]
