@@ -195,12 +195,11 @@ namespace ZalriDor.TextToVoipStandalone
             Image image = null;
             Assembly asm = Assembly.GetEntryAssembly();
             // The resource name is the entry assembly's name, a dot, then resFile. A missing
-            // resource returns null.
+            // resource returns null. The image keeps its stream open for as long as it lives.
             Stream strm = asm.GetManifestResourceStream(asm.GetName().Name + "." + resFile);
             if (strm != null)
             {
                 image = Image.FromStream(strm);
-                strm.Close();
             }
 
             return image;
