@@ -76,6 +76,13 @@ namespace System.Speech.Recognition
             }
         }
 
+        public void UnloadAllGrammars()
+        {
+            lock (m_Grammars) {
+                m_Grammars.Clear();
+            }
+        }
+
         /// <summary>
         /// Like the real engine, this fails without an input or while recognition is running.
         /// </summary>

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.IO.Pipes;
 using System.Windows.Forms;
 using Xunit;
 using ZalriDor.TextToVoipStandalone.SpeechToText;
@@ -12,13 +13,23 @@ namespace ZalriDor.TextToVoipStandalone.Tests
         public void ProgramShowsTheWordsOfTheUsersVocabularyAsRows()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", TestEnvironment.NewTempDirectory());
-            File.WriteAllText(Path.Combine(STTHandler.Instance.GetDirectory(true), "STTGrammarEN.txt"), "banana\r\n");
-            Console.SetIn(new StringReader("hello\nbanana\n"));
+            string vocabulary = Path.Combine(STTHandler.Instance.GetDirectory(true), "STTGrammarEN.txt");
+            File.WriteAllText(vocabulary, "banana\r\n");
+            AnonymousPipeServerStream input = new AnonymousPipeServerStream();
+            Console.SetIn(new StreamReader(new AnonymousPipeClientStream(PipeDirection.In, input.ClientSafePipeHandle)));
             string rows = null;
             int ticks = 0;
             using (Timer timer = new Timer { Interval = 100 }) {
-                // hello is heard before banana, so once banana is a row hello has been passed over.
+                // Recognition runs; a second Load replaces banana by apple before anything is heard.
+                // banana is heard before apple, so once apple is a row banana has been passed over.
                 timer.Tick += delegate {
+                    if (ticks == 0) {
+                        File.WriteAllText(vocabulary, "apple\n");
+                        STTHandler.Instance.Load();
+                        using (StreamWriter writer = new StreamWriter(input)) {
+                            writer.Write("banana\napple\n");
+                        }
+                    }
                     DataGridView grid = (DataGridView)TalkGrid.Instance.Controls[0];
                     if (grid.Rows.Count > 0 || ++ticks > 100) {
                         timer.Stop();
@@ -33,10 +44,8 @@ namespace ZalriDor.TextToVoipStandalone.Tests
                 timer.Start();
                 Program.Main();
             }
-            Assert.Equal("banana", rows);
+            Assert.Equal("apple", rows);
             Assert.False(LibWrap.IsRunning());
-            // Recognition is already running, so a second Load only loads the vocabulary again.
-            STTHandler.Instance.Load();
         }
 
         [Fact]

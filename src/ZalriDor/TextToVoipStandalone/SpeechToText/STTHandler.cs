@@ -109,6 +109,7 @@ namespace ZalriDor.TextToVoipStandalone.SpeechToText {
 			GrammarBuilder gb = new GrammarBuilder(choices);
 			Grammar grammar = new Grammar(gb);
 
+            m_SpeechRecognizer.UnloadAllGrammars();
             m_SpeechRecognizer.LoadGrammar(grammar);
             if (!m_Recognizing) {
                 m_SpeechRecognizer.RecognizeAsync(RecognizeMode.Multiple);
