@@ -44,8 +44,8 @@ namespace ZalriDor.TextToVoipStandalone
             // daysLeft is treated as a count of minutes and split into days, hours and minutes.
             // For example, 3000 gives days = 2, hours = (3000 - 2880) / 60 = 2 and mins = 3000 -
             // 2880 - 120 = 0.
-            int days = (int)((double)daysLeft / 60.0 / 24.0);
-            int hours = (int)(((double)daysLeft - days * 24 * 60) / 60.0);
+            int days = (int)(daysLeft / 60.0 / 24.0);
+            int hours = (int)((daysLeft - days * 24 * 60) / 60.0);
             int mins = (daysLeft - (days * 24) * 60 - hours * 60);
             string message = string.Empty;
             switch (status)
@@ -75,7 +75,7 @@ namespace ZalriDor.TextToVoipStandalone
         public void DeleteLicense(int productID)
         {
             // The activation file is removed only on Yes; No leaves the license in place.
-            if ((int)MessageBox.Show(LicenseMessages.DELETELICENSE_TEXT, LicenseMessages.DELETELICENSE_TITLE, MessageBoxButtons.YesNo) == (int)DialogResult.Yes)
+            if (MessageBox.Show(LicenseMessages.DELETELICENSE_TEXT, LicenseMessages.DELETELICENSE_TITLE, MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
                 Security.RemoveActivationFile(productID);
             }
