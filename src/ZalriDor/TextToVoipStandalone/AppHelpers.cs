@@ -87,7 +87,7 @@ namespace ZalriDor.TextToVoipStandalone
             int custID;
             string hashID;
 
-            bool result = Security.GetAdInfo(productID, out custID, out hashID);
+            Security.GetAdInfo(productID, out custID, out hashID);
 
             string launchURL = string.Format("{0}?custid={1}&pid={2}&product={3}&version={4}&referrer=winui", url, hashID, custID, productID, version);
             SecurityHelpers.LaunchBrowser(null, launchURL);
@@ -104,7 +104,7 @@ namespace ZalriDor.TextToVoipStandalone
                 emailProcess.StartInfo.UseShellExecute = true;
                 emailProcess.StartInfo.RedirectStandardOutput = false;
                 emailProcess.StartInfo.Arguments = string.Empty;
-                bool result = emailProcess.Start();
+                emailProcess.Start();
             }
             catch (Exception ex)
             {
@@ -159,20 +159,20 @@ namespace ZalriDor.TextToVoipStandalone
                 sndVolProcess.StartInfo.UseShellExecute = true;
                 sndVolProcess.StartInfo.RedirectStandardOutput = false;
                 sndVolProcess.StartInfo.Arguments = "/DeviceWindow 2";
-                bool result = sndVolProcess.Start();
+                sndVolProcess.Start();
                 return;
             }
 
             // Each launcher is tried in turn, and the dialog appears only if all three throw.
             try
             {
-                Process p = Process.Start("sndvol32.exe", "-t");
+                Process.Start("sndvol32.exe", "-t");
             }
             catch
             {
                 try
                 {
-                    Process p = Process.Start("sndvol.exe", "-t");
+                    Process.Start("sndvol.exe", "-t");
                 }
                 catch
                 {
@@ -183,7 +183,7 @@ namespace ZalriDor.TextToVoipStandalone
                     catch
                     {
                         // Argument {0} gets two line breaks and {1} gets one.
-                        DialogResult dr = MessageBox.Show(
+                        MessageBox.Show(
                             string.Format(LicenseMessages.MISSING_SNDVOL32, Environment.NewLine + Environment.NewLine, Environment.NewLine), LicenseMessages.MISSING_SNDVOL32_TITLE);
                     }
                 }
@@ -207,8 +207,7 @@ namespace ZalriDor.TextToVoipStandalone
 
         public string GetAeroColorHex()
         {
-            Color color = GetAeroColor();
-            return ToHexColor(color);
+            return ToHexColor(GetAeroColor());
         }
 
         public Color GetAeroColor()
@@ -220,8 +219,7 @@ namespace ZalriDor.TextToVoipStandalone
             if (ob != null)
             {
                 // The DWORD is read as an int, so Color.FromArgb takes alpha from its top byte.
-                int colorIntValue = (int)ob;
-                color = Color.FromArgb(colorIntValue);
+                color = Color.FromArgb((int)ob);
             }
 
             return color;

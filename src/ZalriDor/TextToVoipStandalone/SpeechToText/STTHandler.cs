@@ -43,7 +43,7 @@ namespace ZalriDor.TextToVoipStandalone.SpeechToText {
             string projectDir = Path.Combine(appDataDir, "FenvoTra.ZalriDor");
             if (createDirs) {
                 if (!Directory.Exists(projectDir)) {
-                    DirectoryInfo info = Directory.CreateDirectory(projectDir);
+                    Directory.CreateDirectory(projectDir);
                 }
             }
             string userSettingsDir = Path.Combine(projectDir, "Settings");
@@ -53,7 +53,7 @@ namespace ZalriDor.TextToVoipStandalone.SpeechToText {
             string directory = Path.Combine(userSettingsDir, "Text");
             if (createDirs) {
                 if (!Directory.Exists(directory)) {
-                    DirectoryInfo info = Directory.CreateDirectory(directory);
+                    Directory.CreateDirectory(directory);
                 }
             }
             return directory;
@@ -73,12 +73,8 @@ namespace ZalriDor.TextToVoipStandalone.SpeechToText {
 			if (File.Exists(fileName)) {
 				fileText = File.ReadAllText(fileName);
 			} else {
-				string resourceFile = "STTGrammar";
-				Assembly asmCurAssem;
 				// Resource is read from the assembly that called Load, not necessarily this one.
-				asmCurAssem = Assembly.GetCallingAssembly();
-
-				using (Stream stream = asmCurAssem.GetManifestResourceStream("ZalriDor.TextToVoipStandalone.SpeechToText." + resourceFile + ".txt")) {
+				using (Stream stream = Assembly.GetCallingAssembly().GetManifestResourceStream("ZalriDor.TextToVoipStandalone.SpeechToText.STTGrammar.txt")) {
 					if (stream != null) {
 						// Encoding.Default is the system ANSI code page, so the built-in list must
 						// be saved in it.
@@ -103,9 +99,7 @@ namespace ZalriDor.TextToVoipStandalone.SpeechToText {
                 }
             }
 
-            string[] words = m_Words.ToArray();
-
-			Choices choices = new Choices(words);
+			Choices choices = new Choices(m_Words.ToArray());
 			GrammarBuilder gb = new GrammarBuilder(choices);
 			Grammar grammar = new Grammar(gb);
 
